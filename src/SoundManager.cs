@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// Plays the button click
+public class SoundManager : MonoBehaviour {
+
+	public void playSound () {
+		GetComponent<AudioSource>().Play();
+	}
+}
