@@ -1,4 +1,4 @@
-// The start: does Unity's part for the main menu scene. It builds the scene in code, as the scene holds it,
+// Does Unity's part for the main menu scene. It builds the scene in code, as the scene holds it,
 // then reads one user action a line from standard input: a button handler's name, a key's name (Escape)
 // or an empty line. After each it runs one frame and prints the screen.
 using System;

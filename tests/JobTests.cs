@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// One test a job of ../shared/JOBS.md, played in the example's scene, then the rules that the jobs rest on.
+// One test a job, played in the example's scene, then the rules that the jobs rest on.
 // Each starts from empty prefs and a fresh scene, one at a time, as the engine's state is static.
 public class JobTests {
 
